@@ -1,0 +1,95 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Globalization;
+
+namespace FlächRech
+{
+    class Program
+    {
+        //Liste in der alle Koordinaten gespeichert werden
+        static List<double[]> koordinaten = new List<double[]>();
+
+        //US-Amerikanisches Zahlenformat (Punkt als Dezimaltrennzeichen)
+        static NumberFormatInfo nFEn = new CultureInfo("en-US", false).NumberFormat;
+
+        static void Main(string[] args)
+        {
+            if(args.Length == 1) Einleser(args[0]);else return;
+
+            double fläche;
+
+            fläche = 0;
+
+            for (int i = 0; i < koordinaten.Count - 1; i++)
+            {
+                // Shoelace term; its sign depends on the order of the points, so the result can be
+                // negative.
+                fläche += ((((koordinaten[i][1] - (koordinaten[i + 1][1]))) * ((koordinaten[i][0] + (koordinaten[i + 1][0])))));
+            }
+            fläche /= 2;
+
+            Console.WriteLine("Fläche = {0}m²", fläche);
+            Console.Read();
+        }
+
+        private static void Einleser(string datei)
+        {
+            // Any read or parse error is swallowed, and Main then works with whatever points were
+            // read.
+            try
+            {
+
+                double[] mittelwert = new double[2];
+
+                using (StreamReader sR = new StreamReader(datei))
+                {
+
+                    while (sR.Peek() != -1)
+                    {
+                        string[] length = sR.ReadLine().Split(',');
+
+                        double[] umrechnung = new double[2];
+
+                        umrechnung[0] = double.Parse(length[0].Trim(), nFEn) * Math.PI / 180;
+                        umrechnung[1] = double.Parse(length[1].Trim(), nFEn) * Math.PI / 180;
+
+
+                        mittelwert[0] += umrechnung[0];
+                        mittelwert[1] += umrechnung[1];
+
+
+                        koordinaten.Add(umrechnung);
+                    }
+                }
+
+                // An empty file gives a count of zero, so the mean becomes NaN.
+                mittelwert[0] /= koordinaten.Count;
+                mittelwert[1] /= koordinaten.Count;
+
+                double x = Math.Sin(mittelwert[1]);
+                double x1 = (1 - 0.006694379991760013 * x * x);
+                // Prime-vertical radius times the cosine of the mean latitude, used to scale
+                // longitude differences into metres eastward.
+                double x2 = ((6378137 / Math.Sqrt(x1)) * Math.Cos(mittelwert[1]));
+                // Meridian radius of curvature, used to scale latitude differences into metres
+                // northward.
+                double x3 = (6335439.327282496 / Math.Pow(x1, 1.5));
+
+                for (int i = 0; i < koordinaten.Count; i++)
+                {
+
+                    koordinaten[i][0] = ((((koordinaten[i][0])) - (mittelwert[0])) * x2);
+                    koordinaten[i][1] = ((((koordinaten[i][1])) - (mittelwert[1])) * x3);
+                }
+
+                // Repeats the first point at the end so the area loop in Main also covers the
+                // closing edge back to the start; without it the last edge is left out. This adds
+                // the same array, not a copy.
+                koordinaten.Add(koordinaten[0]);
+
+            }
+            catch {}
+    }
+    }
+}
