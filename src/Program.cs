@@ -23,11 +23,11 @@ namespace FlächRech
 
             for (int i = 0; i < koordinaten.Count - 1; i++)
             {
-                // Shoelace term; its sign depends on the order of the points, so the result can be
-                // negative.
+                // Gaußsche Trapezformel; das Vorzeichen hängt von der Reihenfolge der Punkte ab,
+                // daher wird unten der Betrag genommen.
                 fläche += ((((koordinaten[i][1] - (koordinaten[i + 1][1]))) * ((koordinaten[i][0] + (koordinaten[i + 1][0])))));
             }
-            fläche /= 2;
+            fläche = Math.Abs(fläche) / 2;
 
             Console.WriteLine("Fläche = {0}m²", fläche);
             Console.Read();
