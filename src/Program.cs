@@ -35,8 +35,7 @@ namespace FlächRech
 
         private static void Einleser(string datei)
         {
-            // Any read or parse error is swallowed, and Main then works with whatever points were
-            // read.
+            // Ein Lese- oder Formatfehler beendet das Programm mit einer Meldung statt einer Fläche.
             try
             {
 
@@ -89,7 +88,12 @@ namespace FlächRech
                 koordinaten.Add(koordinaten[0]);
 
             }
-            catch {}
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("Fehler beim Einlesen von {0}: {1}", datei, e.Message);
+                Console.Read();
+                Environment.Exit(1);
+            }
     }
     }
 }

@@ -45,10 +45,16 @@ namespace FlächRech.Tests
         }
 
         [Fact]
-        public void FehlendesArgumentUndFehlendeDatei()
+        public void FehlendesArgumentFehlendeDateiUndLeerzeileGebenKeineFläche()
         {
             Assert.Equal("", Starte());
-            Assert.Equal("Fläche = 0m²", Starte(Path.Combine(Path.GetTempPath(), "gibt-es-nicht.txt")).Trim());
+            Assert.Equal("", Starte(Path.Combine(Path.GetTempPath(), "gibt-es-nicht.txt")));
+
+            string datei = Path.GetTempFileName();
+            File.WriteAllText(datei, "11.00, 48.00\n11.01, 48.00\n11.01, 48.01\n\n");
+            string ausgabe = Starte(datei);
+            File.Delete(datei);
+            Assert.Equal("", ausgabe);
         }
     }
 }
