@@ -46,12 +46,12 @@ namespace FlächRech
 
                     while (sR.Peek() != -1)
                     {
-                        string[] length = sR.ReadLine().Split(',');
+                        string[] teile = sR.ReadLine().Split(',');
 
                         double[] umrechnung = new double[2];
 
-                        umrechnung[0] = double.Parse(length[0].Trim(), nFEn) * Math.PI / 180;
-                        umrechnung[1] = double.Parse(length[1].Trim(), nFEn) * Math.PI / 180;
+                        umrechnung[0] = double.Parse(teile[0].Trim(), nFEn) * Math.PI / 180;
+                        umrechnung[1] = double.Parse(teile[1].Trim(), nFEn) * Math.PI / 180;
 
 
                         mittelwert[0] += umrechnung[0];
@@ -66,20 +66,20 @@ namespace FlächRech
                 mittelwert[0] /= koordinaten.Count;
                 mittelwert[1] /= koordinaten.Count;
 
-                double x = Math.Sin(mittelwert[1]);
-                double x1 = (1 - 0.006694379991760013 * x * x);
+                double sinBreite = Math.Sin(mittelwert[1]);
+                double nenner = (1 - 0.006694379991760013 * sinBreite * sinBreite);
                 // Prime-vertical radius times the cosine of the mean latitude, used to scale
                 // longitude differences into metres eastward.
-                double x2 = ((6378137 / Math.Sqrt(x1)) * Math.Cos(mittelwert[1]));
+                double breitenkreisRadius = ((6378137 / Math.Sqrt(nenner)) * Math.Cos(mittelwert[1]));
                 // Meridian radius of curvature, used to scale latitude differences into metres
                 // northward.
-                double x3 = (6335439.327282496 / Math.Pow(x1, 1.5));
+                double meridianRadius = (6335439.327282496 / Math.Pow(nenner, 1.5));
 
                 for (int i = 0; i < koordinaten.Count; i++)
                 {
 
-                    koordinaten[i][0] = ((((koordinaten[i][0])) - (mittelwert[0])) * x2);
-                    koordinaten[i][1] = ((((koordinaten[i][1])) - (mittelwert[1])) * x3);
+                    koordinaten[i][0] = ((((koordinaten[i][0])) - (mittelwert[0])) * breitenkreisRadius);
+                    koordinaten[i][1] = ((((koordinaten[i][1])) - (mittelwert[1])) * meridianRadius);
                 }
 
                 // Repeats the first point at the end so the area loop in Main also covers the
