@@ -25,7 +25,7 @@ namespace FlächRech
             {
                 // Gaußsche Trapezformel; das Vorzeichen hängt von der Reihenfolge der Punkte ab,
                 // daher wird unten der Betrag genommen.
-                fläche += ((((koordinaten[i][1] - (koordinaten[i + 1][1]))) * ((koordinaten[i][0] + (koordinaten[i + 1][0])))));
+                fläche += (koordinaten[i][1] - koordinaten[i + 1][1]) * (koordinaten[i][0] + koordinaten[i + 1][0]);
             }
             fläche = Math.Abs(fläche) / 2;
 
@@ -67,19 +67,19 @@ namespace FlächRech
                 mittelwert[1] /= koordinaten.Count;
 
                 double sinBreite = Math.Sin(mittelwert[1]);
-                double nenner = (1 - 0.006694379991760013 * sinBreite * sinBreite);
+                double nenner = 1 - 0.006694379991760013 * sinBreite * sinBreite;
                 // Prime-vertical radius times the cosine of the mean latitude, used to scale
                 // longitude differences into metres eastward.
-                double breitenkreisRadius = ((6378137 / Math.Sqrt(nenner)) * Math.Cos(mittelwert[1]));
+                double breitenkreisRadius = 6378137 / Math.Sqrt(nenner) * Math.Cos(mittelwert[1]);
                 // Meridian radius of curvature, used to scale latitude differences into metres
                 // northward.
-                double meridianRadius = (6335439.327282496 / Math.Pow(nenner, 1.5));
+                double meridianRadius = 6335439.327282496 / Math.Pow(nenner, 1.5);
 
                 for (int i = 0; i < koordinaten.Count; i++)
                 {
 
-                    koordinaten[i][0] = ((((koordinaten[i][0])) - (mittelwert[0])) * breitenkreisRadius);
-                    koordinaten[i][1] = ((((koordinaten[i][1])) - (mittelwert[1])) * meridianRadius);
+                    koordinaten[i][0] = (koordinaten[i][0] - mittelwert[0]) * breitenkreisRadius;
+                    koordinaten[i][1] = (koordinaten[i][1] - mittelwert[1]) * meridianRadius;
                 }
 
                 // Repeats the first point at the end so the area loop in Main also covers the
